@@ -146,6 +146,7 @@ public static class Scenes
 			Waypoint waypoint = point.AddComponent<Waypoint>();
 			waypoint.color = new Color(1, i / 2f, 0, 1);
 			waypoint.iconName = icons[i];
+			waypoint.radius = 1;
 			point.AddComponent<Collider>();
 			point.AddComponent<ChangeAnimation_Trigger>().animationToChange = (ChangeAnimation_Trigger.AnimationToChange)i;
 		}
