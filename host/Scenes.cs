@@ -112,7 +112,7 @@ public static class Scenes
 
 		PlayerRandomPosition start = Obj("HeroStart").AddComponent<PlayerRandomPosition>();
 		start.Hero = hero;
-		start.HeroPositions = new[] { new Vector3(0, 0, 0), new Vector3(-40, 0, -20), new Vector3(40, 0, -20) };
+		start.HeroPositions = new[] { new Vector3(0, 0, -30), new Vector3(-40, 0, -20), new Vector3(40, 0, -20) };
 
 		PauseController pause = Obj("Pause").AddComponent<PauseController>();
 		pause.PauseObj = Obj("PauseMenu", canvas, false);

@@ -203,7 +203,9 @@ public class GameTests
 		Assert.Equal("die", dinosaur.tag);
 		Assert.False(dinosaur.GetComponent<bl_MiniMapItem>());
 		Assert.Equal(1, GameData.Get_TotalKills());
+		int errors = Count("Error:");
 		Run("shoot " + Id(dinosaur) + " 40");
+		Assert.Equal(errors, Count("Error:"));
 		Assert.Equal(1, GameData.Get_TotalKills());
 		Assert.Equal(0, dinosaur.transform.childCount);
 		Assert.Equal(1, Count("Sound: "));
@@ -246,6 +248,8 @@ public class GameTests
 		Assert.Equal("Attack", dinosaur.GetComponent<Animation>().playing);
 		Assert.True(Active("LevelFail"));
 		Assert.False(Active("Weapon") || Active("Crosshair"));
+		Run("click Pause", "click Resume");
+		Assert.False(Active("Crosshair"));
 	}
 
 	[Fact]
