@@ -212,8 +212,9 @@ namespace UnityEngine
 
 		public void StartCoroutine(IEnumerator routine)
 		{
-			Engine.invokes.Add(new Engine.Invocation { owner = this, routine = routine });
-			Engine.Step(Engine.invokes[Engine.invokes.Count - 1]);
+			Engine.Invocation coroutine = new Engine.Invocation { owner = this, routine = routine };
+			Engine.invokes.Add(coroutine);
+			Engine.Step(coroutine);
 		}
 
 		public static void print(object message)

@@ -23,7 +23,15 @@ public static class PromoServer
 		new Thread(() =>
 		{
 			while (true)
-				Answer(listener.AcceptTcpClient());
+			{
+				try
+				{
+					Answer(listener.AcceptTcpClient());
+				}
+				catch (IOException)
+				{
+				}
+			}
 		}) { IsBackground = true }.Start();
 		return listener;
 	}
