@@ -9,13 +9,14 @@ using UnityEngine.UI;
 
 public static class Program
 {
+	const string usage = "Commands: click BUTTON, key KEY, shoot OBJECT DAMAGE, touch OBJECT OBJECT, wait SECONDS, show, prefs, quit";
 	static bool quit;
 
 	public static void Main()
 	{
 		Application.quitting += () => quit = true;
 		Start();
-		Console.WriteLine("Commands: click BUTTON, key KEY, shoot OBJECT DAMAGE, touch OBJECT OBJECT, wait SECONDS, show, prefs, quit");
+		Console.WriteLine(usage);
 		string line;
 		while (!quit && (line = Console.ReadLine()) != null)
 			Run(line);
@@ -75,7 +76,7 @@ public static class Program
 					quit = true;
 					return;
 				default:
-					Console.WriteLine("Commands: click BUTTON, key KEY, shoot OBJECT DAMAGE, touch OBJECT OBJECT, wait SECONDS, show, prefs, quit");
+					Console.WriteLine(usage);
 					return;
 			}
 		}

@@ -83,18 +83,25 @@ namespace UnityEngine
 			prefs = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>();
 		}
 
+		static Dictionary<string, string> Prefs
+		{
+			get
+			{
+				if (prefs == null)
+					Load();
+				return prefs;
+			}
+		}
+
 		static string Get(string key)
 		{
-			if (prefs == null)
-				Load();
-			prefs.TryGetValue(key, out string value);
+			Prefs.TryGetValue(key, out string value);
 			return value;
 		}
 
 		static void Set(string key, string value)
 		{
-			Get(key);
-			prefs[key] = value;
+			Prefs[key] = value;
 			File.WriteAllLines(file, prefs.Select(p => p.Key + "\t" + p.Value));
 		}
 

@@ -1,6 +1,5 @@
 // Stands in for Unity's UI, scene management and event system: plain components and the host's scenes.
 using System;
-using System.Linq;
 
 namespace UnityEngine.UI
 {
@@ -31,7 +30,7 @@ namespace UnityEngine.SceneManagement
 
 		public GameObject[] GetRootGameObjects()
 		{
-			return Engine.objects.Where(g => g.transform.parent == null).ToArray();
+			return Engine.Roots();
 		}
 	}
 

@@ -176,11 +176,7 @@ namespace UnityEngine
 			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 
-		public Transform parent
-		{
-			get { return parentTransform; }
-			set { SetParent(value); }
-		}
+		public Transform parent { get { return parentTransform; } }
 
 		public Transform root { get { return parent == null ? this : parent.root; } }
 		public int childCount { get { return children.Count; } }
@@ -343,7 +339,7 @@ namespace UnityEngine
 
 		internal static void Load(int index)
 		{
-			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToArray())
+			foreach (GameObject go in Roots())
 				go.Remove();
 			scene = index;
 			building = true;
@@ -355,8 +351,13 @@ namespace UnityEngine
 			{
 				building = false;
 			}
-			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToArray())
+			foreach (GameObject go in Roots())
 				Wake(go);
+		}
+
+		internal static GameObject[] Roots()
+		{
+			return objects.Where(g => g.transform.parent == null).ToArray();
 		}
 
 		internal static void Wake(GameObject go)
