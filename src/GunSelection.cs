@@ -23,12 +23,18 @@ public class GunSelection :  MonoBehaviour {
 	public Text gunPrice_Text;
 	public GameObject lockOnGun;
 	
-
+	// Each gun's rest position, where every bob starts.
+	Vector3[] gunPositions;
 	
    void Awake()
 	 {
 	   
 	   mInstance=this;
+	   gunPositions = new Vector3[guns.Length];
+	   for(int i=0; i< guns.Length; i++)
+	   {
+	      gunPositions[i] = guns[i].transform.position;
+	   }
 	 }
 
 	
@@ -59,7 +65,8 @@ public class GunSelection :  MonoBehaviour {
 		gunspecification[mGumNo].SetActive(true);
 		GunsSetOff();
 		guns[mGumNo].SetActive(true);
-        // Bobs the shown gun 10 units down and back up, 0.5 s each way, with no end.
+        // Bobs the shown gun 10 units down from its rest position and back up, 0.5 s each way, with no end.
+        guns[mGumNo].transform.position = gunPositions[mGumNo];
         iTween.MoveTo(guns[mGumNo], iTween.Hash("position", new Vector3(guns[mGumNo].transform.position.x, guns[mGumNo].transform.position.y - 10, guns[mGumNo].transform.position.z), "time", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
 
         glow.transform.position=gunsButtons[mGumNo].transform.position;

@@ -6,7 +6,7 @@ using System.Xml;
 
 public class XMLParsingURL : MonoBehaviour {
 	
-	private string XML_URL = "http://www.promo-studio.example/crosspromotions.xml";
+	private string XML_URL = "https://www.promo-studio.example/crosspromotions.xml";
 	private XmlDocument xmlDoc;
 	
 	private string EntranceAdURL;
@@ -177,6 +177,7 @@ public class XMLParsingURL : MonoBehaviour {
 	}
 
 	void ShowCloseButton(){
-		CloseButton.SetActive (true);
+		if(CloseButton)
+			CloseButton.SetActive (true);
 	}
 }

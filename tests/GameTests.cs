@@ -132,6 +132,8 @@ public class GameTests
 		Assert.True(Find("Gun2").transform.position.y < 192);
 		Run("wait 0.5");
 		Assert.True(Find("Gun2").transform.position.y > 198);
+		Run("wait 0.25", "click GunButton2", "wait 0.5");
+		Assert.True(Find("Gun2").transform.position.y > 189);
 		Run("click GunButton0");
 		Assert.True(Active("GunPlay"));
 		Assert.False(Active("GunLock") || Active("GunBuy"));
@@ -395,7 +397,7 @@ public class GameTests
 		Assert.True(Active("EntranceAd") && Active("EntranceAdClose") && Active("MenuLeftAd") && Active("MenuRightAd"));
 		foreach (string ad in new[] { "EntranceAdImage", "MenuLAd1", "MenuLAd2", "MenuRAd1", "MenuRAd2" })
 			Assert.NotEmpty(Find(ad).GetComponent<RawImage>().texture.bytes);
-		Assert.Equal("http://www.promo-studio.example/blank.png?ad=left2", Find("MenuLAd2").GetComponent<RawImage>().texture.name);
+		Assert.Equal("https://www.promo-studio.example/blank.png?ad=left2", Find("MenuLAd2").GetComponent<RawImage>().texture.name);
 		Run("click EntranceAdImage", "click MenuRAd2", "click EntranceAdClose");
 		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.promo.entrance", Log);
 		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.promo.right2", Log);
