@@ -44,17 +44,17 @@ public class GameData : MonoBehaviour
 	#endregion
 	
 	#region "WEAPON SELECTION DATA"
-	public static int Get_GunLock(int name)
+	public static int Get_GunLock(int mGunNo)
 	{
-		if (name == 0) {
+		if (mGunNo == 0) {
 			return 1;
 		} else {
-			return PlayerPrefs.GetInt (name + "");
+			return PlayerPrefs.GetInt (mGunNo + "");
 		}
 	}
 	
-	public static void Set_GunLock(int name){
-		PlayerPrefs.SetInt(name+"", 1);
+	public static void Set_GunLock(int mGunNo){
+		PlayerPrefs.SetInt(mGunNo+"", 1);
 	}
 	
 	public static int GetCurrentGun(){
@@ -68,24 +68,24 @@ public class GameData : MonoBehaviour
 	#endregion
 	
 	#region "LEVEL SELECTION DATA"
-	public static int Get_LevelLock(int name){
-		if (name == 0) {
+	public static int Get_LevelLock(int mLevel){
+		if (mLevel == 0) {
 			return 1;
 		} else {
-			return PlayerPrefs.GetInt("mLevelNumber"+name);
+			return PlayerPrefs.GetInt("mLevelNumber"+mLevel);
 		}
 	}
 	
-	public static void Set_LevelLock(int name){
-		PlayerPrefs.SetInt("mLevelNumber"+name, 1);
+	public static void Set_LevelLock(int mLevel){
+		PlayerPrefs.SetInt("mLevelNumber"+mLevel, 1);
 	}
 	
 	public static int GetCurrentLevel(){
 		return PlayerPrefs.GetInt("currentLevel");
 	}
 	
-	public static void SetCurrentLevel(int CurrentGun){
-		PlayerPrefs.SetInt("currentLevel", CurrentGun);
+	public static void SetCurrentLevel(int CurrentLevel){
+		PlayerPrefs.SetInt("currentLevel", CurrentLevel);
 	}
 	#endregion
 

@@ -52,27 +52,27 @@ public class GunSelection :  MonoBehaviour {
 	   OnGunSelect(0);	
 	}
 	
-	public void OnGunSelect(int mGumNo)
+	public void OnGunSelect(int mGunNo)
 	{
 	
 	  
 
-	   // Stored first so Buy acts on this gun; mGumNo must be a valid index into every array
+	   // Stored first so Buy acts on this gun; mGunNo must be a valid index into every array
 	   // below.
-	   GameData.SetCurrentGun(mGumNo);
+	   GameData.SetCurrentGun(mGunNo);
 	   
 		GunSpecificationSetOff();
-		gunspecification[mGumNo].SetActive(true);
+		gunspecification[mGunNo].SetActive(true);
 		GunsSetOff();
-		guns[mGumNo].SetActive(true);
+		guns[mGunNo].SetActive(true);
         // Bobs the shown gun 10 units down from its rest position and back up, 0.5 s each way, with no end.
-        guns[mGumNo].transform.position = gunPositions[mGumNo];
-        iTween.MoveTo(guns[mGumNo], iTween.Hash("position", new Vector3(guns[mGumNo].transform.position.x, guns[mGumNo].transform.position.y - 10, guns[mGumNo].transform.position.z), "time", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
+        guns[mGunNo].transform.position = gunPositions[mGunNo];
+        iTween.MoveTo(guns[mGunNo], iTween.Hash("position", new Vector3(guns[mGunNo].transform.position.x, guns[mGunNo].transform.position.y - 10, guns[mGunNo].transform.position.z), "time", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
 
-        glow.transform.position=gunsButtons[mGumNo].transform.position;
+        glow.transform.position=gunsButtons[mGunNo].transform.position;
 
         // A value of 1 means unlocked; any other value shows the lock, price and buy button.
-        if(GameData.Get_GunLock(mGumNo) == 1)
+        if(GameData.Get_GunLock(mGunNo) == 1)
         {
            lockOnGun.SetActive(false);
            playButton.SetActive(true);
@@ -81,7 +81,7 @@ public class GunSelection :  MonoBehaviour {
         else
         {
            lockOnGun.SetActive(true);
-           gunPrice_Text.text = ""+gunPrice_int[mGumNo];
+           gunPrice_Text.text = ""+gunPrice_int[mGunNo];
 		   playButton.SetActive(false);
 		   buyButton.SetActive(true);
 
@@ -89,9 +89,9 @@ public class GunSelection :  MonoBehaviour {
 
 		for(int i=0; i< gunsButtons.Length; i++)
 		{
-		    if(mGumNo == i)
+		    if(mGunNo == i)
 			{
-			   gunsButtons[mGumNo].GetComponent<RawImage>().texture=selectedGunButtons[mGumNo];
+			   gunsButtons[mGunNo].GetComponent<RawImage>().texture=selectedGunButtons[mGunNo];
 			}
 			else
 			{
