@@ -18,7 +18,7 @@ public class InGameUI : MonoBehaviour
             // A stored value of 1 means gun i is unlocked: hide its lock and enable the button.
             if (GameData.Get_GunLock(i) == 1)
             {
-                gunLocks[i].gameObject.SetActive(false);
+                gunLocks[i].SetActive(false);
                 gunLocks[i].transform.parent.GetComponent<Button>().interactable = true;
             }
             else

@@ -29,7 +29,7 @@ public class PauseController : MonoBehaviour
         // Hides the hero's first grandchild object while paused; Resume shows it again.
         Hero.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
         Hero.SendMessage("HideCrosshair");
-        controlFreak.gameObject.SetActive(false);
+        controlFreak.SetActive(false);
         AudioListener.pause = true;
         // Set last, so everything above is hidden before time stops.
         Time.timeScale = 0f;
@@ -43,7 +43,7 @@ public class PauseController : MonoBehaviour
         mMap.SetActive(true);
         PauseObj.SetActive(false);
         Hero.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
-        controlFreak.gameObject.SetActive(true);
+        controlFreak.SetActive(true);
         Hero.SendMessage("ShowCrosshair");
     }
 }
